@@ -60,11 +60,7 @@ namespace SYVILIA.TrackObjects
             try
             {
                 reader = new XmlTextReader(XMLFileName);
-                // No resolver on either reader, so external entities and DTDs are not fetched
-                // while validating.
-                reader.XmlResolver = null;
                 validatingReader = new XmlValidatingReader(reader);
-                validatingReader.XmlResolver = null;
                 validatingReader.Schemas.Add(oXmlSchemaCollection);
                 // Auto validates against whatever schema or DTD the document declares, using the
                 // collection added above.
