@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -66,8 +67,36 @@ namespace SYVILIA.TrackObjects
         {
             set
             {
-                // Only stored. Nothing shown here copies it to a label.
+                // Setting the hovered track reads it and shows its details.
                 hoveredTrackName = value;
+                showTrackDetails();
+            }
+        }
+
+        /// <summary>
+        /// Reads the hovered track through the MP3 library and
+        /// fills the labels with its details. A track that cannot
+        /// be read is reported
+        /// </summary>
+        private void showTrackDetails()
+        {
+            try
+            {
+                workingMP3 = new SYVILIA.MP3Lib.MP3(hoveredTrackName);
+                oLblTrackName.Text = new FileInfo(hoveredTrackName).Name;
+                oLblType.Text = "Type: " + workingMP3.Type;
+                oLblSize.Text = "Size: " + workingMP3.Size + " bytes";
+                oLblAlbum.Text = "Album: " + workingMP3.Album;
+                oLblArtist.Text = "Artist: " + workingMP3.Artist;
+                oLblComment.Text = "Comment: " + workingMP3.Comment;
+                oLblGenre.Text = "Genre: " + workingMP3.Genre;
+                oLblTitle.Text = "Title: " + workingMP3.Title;
+                oLblTrackNo.Text = "Track No: " + workingMP3.TrackNo;
+                oLblYear.Text = "Year: " + workingMP3.Year;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Problem with frmTrack " + "\r\n\r\n\r\n" + ex.Message, "Track Details ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
