@@ -80,11 +80,13 @@ namespace SYVILIA.MP3Lib
             int current = fs.ReadByte();
             while (current >= 0)
             {
+                string version = versions[(current >> 3) & 3];
+                string layer = layers[(current >> 1) & 3];
                 // Eleven sync bits set, then the version and layer bits, neither
                 // of them the reserved value.
-                if (previous == 0xFF && (current & 0xE0) == 0xE0 && versions[(current >> 3) & 3] != "" && layers[(current >> 1) & 3] != "")
+                if (previous == 0xFF && (current & 0xE0) == 0xE0 && version != "" && layer != "")
                 {
-                    type = "MPEG " + versions[(current >> 3) & 3] + " Layer " + layers[(current >> 1) & 3];
+                    type = "MPEG " + version + " Layer " + layer;
                     return;
                 }
                 previous = current;
