@@ -80,12 +80,14 @@ namespace SYVILIA.TrackObjects
             // Local paths are rewritten to the administrative share of this machine, e.g.
             // C:\Music\a.mp3 becomes \\HOST\C$\Music\a.mp3.
             FileInfo fi = new FileInfo(file);
-            // localDrives holds names such as "C:", so the first two characters of the full path
-            // are the drive to compare.
-            if (!localDrives.Contains(fi.FullName.Substring(0, 2)))
+            // localDrives holds names such as "C:", so the first two characters of the full path,
+            // in upper case, are the drive to compare.
+            if (!localDrives.Contains(fi.FullName.Substring(0, 2).ToUpper()))
                 return file;
             else
             {
+                // A relative path is taken in full, so it holds its drive's colon.
+                file = fi.FullName;
                 int index = file.IndexOf(":", 0);
                 // The colon after the drive letter becomes "$", giving the administrative share
                 // name.

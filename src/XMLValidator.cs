@@ -21,8 +21,8 @@ namespace SYVILIA.TrackObjects
         private string SchemaFileName;
         private XmlSchemaCollection oXmlSchemaCollection;
         /// <summary>
-        /// Starts true and only ever goes false. It is never reset, so reusing one instance after a
-        /// failure keeps reporting invalid.
+        /// Set true at the start of each validation and false on any
+        /// validation error.
         /// </summary>
         private bool IsValid = true;
 
@@ -56,6 +56,7 @@ namespace SYVILIA.TrackObjects
             // Both readers start null so the finally block can close whatever was opened before a
             // failure.
             XmlValidatingReader validatingReader = null;
+            IsValid = true;
 
             try
             {
@@ -82,8 +83,10 @@ namespace SYVILIA.TrackObjects
             }
             finally
             {
-                validatingReader.Close();
-                reader.Close();
+                if (validatingReader != null)
+                    validatingReader.Close();
+                if (reader != null)
+                    reader.Close();
             }
         }
 

@@ -108,15 +108,18 @@ namespace SYVILIA.TrackObjects.Tests
             string bad = makeFile("bad.xml", "<Playlist><Track>/music/a.mp3</Track></Playlist>");
             bool goodValid = false;
             bool badValid = true;
+            bool noFileValid = true;
 
             string[] boxes = Boxes.Closed(delegate
             {
                 goodValid = new XMLValidator(good, schema).ValidateXMLFile();
                 badValid = new XMLValidator(bad, schema).ValidateXMLFile();
+                noFileValid = new XMLValidator(null, schema).ValidateXMLFile();
             });
 
             Assert.True(goodValid);
             Assert.False(badValid);
+            Assert.False(noFileValid);
             Assert.NotEmpty(boxes);
             Assert.All(boxes, delegate(string caption) { Assert.Equal("XML Validation ERROR", caption); });
         }
