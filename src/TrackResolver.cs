@@ -44,20 +44,20 @@ namespace SYVILIA.TrackObjects
         /// <returns></returns>
         public bool checkFileIsOnline(string file)
         {
-            string data = string.Empty;
-            string tmp1 = string.Empty;
+            string hostname = string.Empty;
+            string pathAfterSlashes = string.Empty;
 
             // First extract the hostname
             if (file.StartsWith(@"\\"))
             {
-                tmp1 = file.Substring(2);
-                int index = tmp1.IndexOf(@"\");
+                pathAfterSlashes = file.Substring(2);
+                int index = pathAfterSlashes.IndexOf(@"\");
                 // Takes the host between the leading slashes and the next one, e.g.
                 // \\srv\music\a.mp3 gives "srv".
-                data = tmp1.Substring(0, index); 
+                hostname = pathAfterSlashes.Substring(0, index); 
 
                 //Ping the host
-                if (pingRemotePC(data))
+                if (pingRemotePC(hostname))
                     return true;
                 else
                     return false;
