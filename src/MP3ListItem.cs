@@ -61,7 +61,7 @@ namespace SYVILIA.TrackObjects
         public override string ToString()
         {
             // List boxes show only the file name, while URL keeps the full path used for saving.
-            return fi.Name.ToString();
+            return fi.Name;
         }
 	}
 }

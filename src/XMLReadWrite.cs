@@ -40,10 +40,8 @@ namespace SYVILIA.TrackObjects
                 // the previous one.
                 trackReadIn.Clear();                
 
-                string data = Application.StartupPath;
-
                 // The schema is expected beside the executable.
-                XMLValidator validator = new XMLValidator(filename, data + @"\ReMP3TrackListSchema.xsd");
+                XMLValidator validator = new XMLValidator(filename, Application.StartupPath + @"\ReMP3TrackListSchema.xsd");
 
                 if (!validator.ValidateXMLFile())
                 {
@@ -100,7 +98,7 @@ namespace SYVILIA.TrackObjects
             get
             {
                 // Returns a new array on each call, so callers cannot change the stored list.
-                return (trackReadIn.ToArray(Type.GetType("System.String"))) as string[];
+                return trackReadIn.ToArray(typeof(string)) as string[];
             }
         }
 
@@ -132,7 +130,7 @@ namespace SYVILIA.TrackObjects
                     // is reported as failed.
                     MP3ListItem mp3file = (MP3ListItem)enTracks.Current;
                     writer.WriteStartElement("Track");
-                    writer.WriteString(mp3file.URL.ToString());
+                    writer.WriteString(mp3file.URL);
                     writer.WriteEndElement();
                 }
 
