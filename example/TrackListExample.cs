@@ -17,7 +17,7 @@ namespace SYVILIA.TrackObjects.Example
         private static frmTrack oFrmTrack;
 
         /// <summary>
-        /// Runs each job in turn
+        /// Adds, saves, reads back and shows the tracks given
         /// </summary>
         /// <param name="args"></param>
         [STAThread]
